@@ -1,0 +1,26 @@
+using UnityEngine;
+
+public class Trigger : MonoBehaviour {
+
+
+
+
+
+
+
+
+
+
+
+
+	public virtual void TriggerSelf() {
+
+
+
+	}
+
+
+
+	void OnDrawGizmos(){
+	}
+}

@@ -1,0 +1,26 @@
+using UnityEngine;
+
+public class RayButtonMusic : RayButton {
+
+    private bool _on;
+
+    [SerializeField] private Sprite _spriteOn, _spriteOff;
+
+    protected void Start() {
+        base.Start();
+        _on = GameManager.instance.GetMusicState();
+        if(_on)
+            _spriteRenderer.sprite = _spriteOn;
+        else
+            _spriteRenderer.sprite = _spriteOff;
+    }
+
+    public override void Pressed() {
+        bool _res = GameManager.instance.ToggleMusic();
+        _on = _res;
+        if(_on)
+            _spriteRenderer.sprite = _spriteOn;
+        else
+            _spriteRenderer.sprite = _spriteOff;
+    }
+}

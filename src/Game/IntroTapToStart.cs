@@ -1,0 +1,59 @@
+using UnityEngine;
+
+public class IntroTapToStart : MonoBehaviour {
+
+	[SerializeField]
+	private LayerMask _layerMask;
+
+	private RayButton _selected;
+
+	void Start () {
+		Fadebox.instance.GoWhite();
+
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+		Ray ray = new Ray(Camera.main.transform.position, Camera.main.transform.forward);
+		RaycastHit hit;
+		Physics.Raycast(ray, out hit, 10, _layerMask);
+		
+		if(hit.transform != null){
+
+			RayButton rayButton = hit.transform.GetComponent<RayButton>();
+			if(rayButton){
+				if(_selected != rayButton){
+					if(_selected != null){
+						_selected.Deselect();
+					}
+					_selected = rayButton;
+					_selected.Select();
+				}
+				if(Input.GetMouseButtonDown(0)){
+					rayButton.Pressed();
+				}
+			}
+			else{
+				if(_selected != null){
+					_selected.Deselect();
+				}
+				_selected = null;
+			}
+		}
+		else{
+				if(_selected != null){
+					_selected.Deselect();
+				}
+				_selected = null;
+		}
+
+
+	}
+	public void LoadGame(){
+		AudioSource audioSource = GetComponent<AudioSource>();
+		audioSource.Play();
+		Loader.instance.LoadGame();
+	}
+
+}
