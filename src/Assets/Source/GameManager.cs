@@ -11,6 +11,7 @@ public class GameManager : MonoBehaviour {
     public Transform cartTransform;
     [SerializeField] private AudioSource _asMusic;
     [SerializeField] private GameObject _activeMenu;
+    public GameObject activeMenu { get { return _activeMenu; } }
     [SerializeField] private Camera _camPC, _camLeft, _camRight;
     [SerializeField] private ParticleSystem _leftWheel, _leftWheelFront, _rightWheel, _rightWheelFront;
     [SerializeField] private MeshRenderer _whiteBoard;

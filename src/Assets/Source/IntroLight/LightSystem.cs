@@ -108,6 +108,8 @@ public class LightSystem : MonoBehaviour {
         {
             _lightSources[_lastLightIndex] = ls;
             _lastLightIndex++;
+            if (_lastLightIndex >= _lightCount)
+                _lastLightIndex = 0;
             if (_lastLightIndex == _fixedIndex)
                 _lastLightIndex++;
             if (_lastLightIndex >= _lightCount)
