@@ -62,8 +62,8 @@ public class RuleTests
         Game();
         Levels.Trigger("White", -20).AddComponent<TriggerAmbientColor>();
         Enter("White");
-        Seconds(1);
-        Assert.True(LightSystem.instance.ambient > 0.7f);
+        Seconds(4.1f);
+        Assert.Equal(5000f, LightSystem.instance.ambient);
         Object.Destroy(GameObject.Find("White"));
         Engine.Frame();
         LightSystem.instance.ambient = 0.7f;

@@ -27,7 +27,7 @@ public class TriggerAmbientColor : MonoBehaviour {
 		{
 			ls.ambient = Mathf.Lerp (startAmbient, targetAmbient, t);
 			yield return new WaitForEndOfFrame ();
-			t += 0.0001f * Time.deltaTime;
+			t += 0.25f * Time.deltaTime;
 		}
 
 		ls.ambient = targetAmbient;
