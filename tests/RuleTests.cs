@@ -48,7 +48,7 @@ public class RuleTests
         var hdr = Levels.Go("HDR");
         hdr.AddComponent<MeshRenderer>().sharedMaterial = new Material();
         var fakeHDR = hdr.AddComponent<FakeHDR>();
-        Levels.Add<TriggerHDRCOLOR>(Levels.Trigger("Colour", -40), "_hdr", fakeHDR, "_targetCol", Color.red, "_lightSource", lamp);
+        Levels.Add<TriggerHDRColor>(Levels.Trigger("Colour", -40), "_hdr", fakeHDR, "_targetCol", Color.red, "_lightSource", lamp);
         Engine.Frame();
         Enter("Colour");
         Frames(101);

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
 
-public class TriggerHDRCOLOR : MonoBehaviour {
+public class TriggerHDRColor : MonoBehaviour {
 
 	[SerializeField]
 	FakeHDR _hdr;
