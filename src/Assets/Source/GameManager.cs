@@ -275,7 +275,7 @@ public class GameManager : MonoBehaviour {
 	    }
 	    else {
 		    Fadebox.instance.GoBlackFast();
-		    StartCoroutine(PrepareToResotreSelf());
+		    StartCoroutine(PrepareToRestoreSelf());
 	    }
     }
 
@@ -292,7 +292,7 @@ public class GameManager : MonoBehaviour {
 	    }
     }
 
-    private IEnumerator PrepareToResotreSelf() {
+    private IEnumerator PrepareToRestoreSelf() {
         float t = 0;
 	    while (t < 1) {
 		    yield return new WaitForEndOfFrame();
