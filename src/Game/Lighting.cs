@@ -5,7 +5,7 @@ public class Lighting : MonoBehaviour {
 
 	[SerializeField]
 	private float _lightedColor;
-	private float _baseColor;
+	private float _baseAmbient;
 	
 	[SerializeField]
 	private AudioClip[] _thunders;
@@ -21,7 +21,7 @@ public class Lighting : MonoBehaviour {
 	private float _timer = 8; 
 
 	void Start () {
-		_baseColor = LightSystem.instance.ambient;
+		_baseAmbient = LightSystem.instance.ambient;
 		_thunderBasePos = _thunderAs.transform.position;
 	}
 	
@@ -42,21 +42,21 @@ public class Lighting : MonoBehaviour {
 
 	IEnumerator Light(bool up){
 
-		float _startCol = LightSystem.instance.ambient;
-		float _targetCol = _lightedColor;
+		float startAmbient = LightSystem.instance.ambient;
+		float targetAmbient = _lightedColor;
 		if(!up){
-			_targetCol = _baseColor;
+			targetAmbient = _baseAmbient;
 		}
 
 		float t = 0;
 		while(t < 1){
-			LightSystem.instance.ambient = Mathf.Lerp(_startCol, _targetCol, t);
+			LightSystem.instance.ambient = Mathf.Lerp(startAmbient, targetAmbient, t);
 			yield return new WaitForEndOfFrame();
 			t += 0.1f;
 
 		}
 
-		LightSystem.instance.ambient = _targetCol;
+		LightSystem.instance.ambient = targetAmbient;
 
 		if(up){
 			StartCoroutine(Light(false));

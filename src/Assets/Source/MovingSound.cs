@@ -20,12 +20,12 @@ public class MovingSound : MonoBehaviour {
 	
 	void Update() {
 		if (Time.time > _nextTime) {
-			Vector3 _rng = Random.insideUnitSphere * _radius;
+			Vector3 offset = Random.insideUnitSphere * _radius;
 			if (_fixedY) {
-				_rng.y = 0;
+				offset.y = 0;
 			}
 
-			transform.position = _basePosition + _rng;
+			transform.position = _basePosition + offset;
 			_nextTime += _fixedTime + Random.Range(0,_randomTime);
 			_as.clip = _clips[Random.Range(0, _clips.Length)];
 			_as.Play();

@@ -28,22 +28,22 @@ public class TriggerThunder : Trigger {
 
 		_as.Play ();
 
-		float _startCol = LightSystem.instance.ambient;
-		float _targetCol = _lightAmbient;
+		float startAmbient = LightSystem.instance.ambient;
+		float targetAmbient = _lightAmbient;
 		if (!up) 
 		{
-			_targetCol = _baseAmbient;
+			targetAmbient = _baseAmbient;
 		}
 
 		float t = 0f;
 		while(t < 1f)
 		{
-			LightSystem.instance.ambient = Mathf.Lerp(_startCol, _targetCol, t);
+			LightSystem.instance.ambient = Mathf.Lerp(startAmbient, targetAmbient, t);
 			yield return new WaitForEndOfFrame ();
 			t += 0.1f;
 		}
 
-		LightSystem.instance.ambient = _targetCol;
+		LightSystem.instance.ambient = targetAmbient;
 
 		if (up) 
 		{

@@ -24,17 +24,17 @@ public class UnstableLight : MonoBehaviour {
     }
 
     private IEnumerator AnimateLight(bool up) {
-        float _startInt = _lightSource.intensity;
-        float _targetInt;
+        float startIntensity = _lightSource.intensity;
+        float targetIntensity;
         if (up)
-            _targetInt = _startInt + _distanceAmplitude;
+            targetIntensity = startIntensity + _distanceAmplitude;
         else
-            _targetInt = _startInt - _distanceAmplitude;
+            targetIntensity = startIntensity - _distanceAmplitude;
 
         float t = 0;
         while (t < 1)
         {
-            _lightSource.intensity = Mathf.Lerp(_startInt, _targetInt, t);
+            _lightSource.intensity = Mathf.Lerp(startIntensity, targetIntensity, t);
             yield return new WaitForEndOfFrame();
             t += _speed * Time.deltaTime;
         }

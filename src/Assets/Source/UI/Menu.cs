@@ -9,21 +9,21 @@ public class Menu : MonoBehaviour {
 	}
 	
 	void Update() {
-		Ray _ray = new Ray(Camera.main.transform.position, Camera.main.transform.forward);
+		Ray ray = new Ray(Camera.main.transform.position, Camera.main.transform.forward);
 		RaycastHit hit;
-	    Physics.Raycast(_ray, out hit, 10f, _layerMask);
+	    Physics.Raycast(ray, out hit, 10f, _layerMask);
 	    if (hit.transform != null) {
-		    RayButton _rb = hit.transform.GetComponent<RayButton>();
-		    if (_rb) {
-			    if (_selected != _rb) {
+		    RayButton rayButton = hit.transform.GetComponent<RayButton>();
+		    if (rayButton) {
+			    if (_selected != rayButton) {
 				    if(_selected != null)
 					    _selected.Deselect();
-				    _selected = _rb;
+				    _selected = rayButton;
 				    _selected.Select();
 			    }
 
 			    if (Input.GetMouseButtonDown(0)) {
-				    _rb.Pressed();
+				    rayButton.Pressed();
 			    }
 		    }
 		    else {
