@@ -13,7 +13,7 @@ public class Sparkles : MonoBehaviour {
 	}
 
 	public void EnableSparkles(){
-		_sparks = Instantiate(_sparklesPrefab, _sparklesPlace.transform.position, _sparklesPlace.transform.rotation) as GameObject;
+		_sparks = Instantiate(_sparklesPrefab, _sparklesPlace.transform.position, _sparklesPlace.transform.rotation);
 		_sparks.transform.SetParent(transform);
 	}
 

@@ -16,8 +16,7 @@ public class RayButtonMusic : RayButton {
     }
 
     public override void Pressed() {
-        bool _res = GameManager.instance.ToggleMusic();
-        _on = _res;
+        _on = GameManager.instance.ToggleMusic();
         if(_on)
             _spriteRenderer.sprite = _spriteOn;
         else

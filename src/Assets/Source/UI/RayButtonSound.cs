@@ -16,8 +16,7 @@ public class RayButtonSound : RayButton {
     }
 
     public override void Pressed() {
-        bool _res = GameManager.instance.ToggleSound();
-        _on = _res;
+        _on = GameManager.instance.ToggleSound();
         if(_on)
             _spriteRenderer.sprite = _spriteOn;
         else
