@@ -6,7 +6,7 @@ using static Play;
 public class JobTests
 {
     [Fact]
-    public void J1_looking_at_a_mode_button_and_tapping_picks_that_mode_and_loads_the_game()
+    public void Looking_at_a_mode_button_and_tapping_picks_that_mode_and_loads_the_game()
     {
         Levels.Start();
         Engine.Frame();
@@ -31,7 +31,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J2_the_game_switches_off_the_other_modes_objects()
+    public void The_game_switches_off_the_other_modes_objects()
     {
         Game(GameMode.Mode.modeTwo);
         Assert.Null(Find("ModeOneObject"));
@@ -39,7 +39,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J3_the_countdown_says_3_2_1_GO_and_GO_starts_the_ride()
+    public void The_countdown_says_3_2_1_GO_and_GO_starts_the_ride()
     {
         Game();
         Assert.False(Get<ParticleSystem>("WheelSparks").isPlaying);
@@ -65,7 +65,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J4_a_tap_starts_the_cart_holding_runs_it_fast_and_the_menu_stops_it()
+    public void A_tap_starts_the_cart_holding_runs_it_fast_and_the_menu_stops_it()
     {
         Ride();
         var cart = Get<Animator>("Cart");
@@ -91,7 +91,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J5_the_back_button_pauses_into_the_menu_and_a_second_press_resumes()
+    public void The_back_button_pauses_into_the_menu_and_a_second_press_resumes()
     {
         Ride();
         Press(KeyCode.Escape);
@@ -114,7 +114,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J6_the_menu_toggles_music_and_sound_restarts_and_exits()
+    public void The_menu_toggles_music_and_sound_restarts_and_exits()
     {
         Ride();
         Press(KeyCode.Escape);
@@ -161,7 +161,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J7_the_cart_entering_a_trigger_fires_its_scare()
+    public void The_cart_entering_a_trigger_fires_its_scare()
     {
         Ride();
         Enter("ScreamTrigger");
@@ -169,7 +169,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J8_a_light_trigger_fades_its_light_in_and_the_shaders_get_it()
+    public void A_light_trigger_fades_its_light_in_and_the_shaders_get_it()
     {
         Ride();
         Halt();
@@ -186,7 +186,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J9_draw_depth_eases_the_far_planes_and_fog_and_a_trigger_sparks_the_wheels()
+    public void Draw_depth_eases_the_far_planes_and_fog_and_a_trigger_sparks_the_wheels()
     {
         Ride();
         Halt();
@@ -200,7 +200,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J10_looking_at_a_triggered_gaze_object_completes_it_and_disarms_the_death()
+    public void Looking_at_a_triggered_gaze_object_completes_it_and_disarms_the_death()
     {
         Ride();
         Halt();
@@ -220,7 +220,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J11_a_hit_hurts_and_fades_back_and_a_second_hit_restarts_the_level()
+    public void A_hit_hurts_and_fades_back_and_a_second_hit_restarts_the_level()
     {
         Ride();
         Halt();
@@ -247,7 +247,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J12_the_white_board_ends_the_ride_and_returns_to_the_intro()
+    public void The_white_board_ends_the_ride_and_returns_to_the_intro()
     {
         Ride();
         Halt();
@@ -267,7 +267,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J13_the_ambience_sounds_turns_and_times_itself()
+    public void The_ambience_sounds_turns_and_times_itself()
     {
         Game();
         var moving = Levels.Go("Moving", new Vector3(50, 0, 0));
@@ -298,7 +298,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J14_animation_events_play_their_sounds_and_effects()
+    public void Animation_events_play_their_sounds_and_effects()
     {
         Game();
         var pumpkinSounds = new AudioSource[7];
